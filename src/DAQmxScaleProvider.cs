@@ -1,0 +1,175 @@
+using System.ComponentModel;
+using System.Collections;
+using System.Reflection;
+
+using Strings = NationalInstruments.ParameterAssistant.DAQmxProviders.Resources.Strings;
+using NationalInstruments.DAQmx.Common;
+
+namespace NationalInstruments.ParameterAssistant.DAQmxProviders
+{
+	/// <summary>
+    /// Represents an MStudio provider which creates scale strings.
+	/// </summary>
+	public class DAQmxScaleProvider : NationalInstruments.VSDesigner.ItemListProvider
+	{
+		#region Class Members
+
+        private const string _HelpKeyword = "DAQmxScaleParameterProvider";
+
+        private string _currentScale = string.Empty;
+
+		#endregion
+
+		#region Constructors
+
+		/// <summary>
+        /// Constructs a new scale provider.
+		/// </summary>
+        public DAQmxScaleProvider()
+        {
+            // Scales queries the driver on every read, so this constructor queries twice when a
+            // scale exists. With no scales the value stays empty and the expression is a pair of
+            // empty quotes.
+            if (Scales.Length > 0)
+            {
+                _currentScale = Scales[0];
+            }
+
+            // Init is called only after the default scale has been chosen.
+            Init();
+        }
+
+		#endregion
+
+        #region Public Members
+
+        /// <summary>
+        /// Gets an array of scale options.
+        /// </summary>
+        public static string[] Scales
+        {
+            get
+            {
+                // Nothing is cached. Each read queries the driver again. This query type takes no
+                // filter.
+                return DAQmxUtils.GetList(DAQmxUtils.QueryType.Scales, null);
+            }
+        }
+
+        /// <summary>
+        /// Gets the provider category.
+        /// </summary>
+        override public string Category
+        {
+            get { return Strings.Category; }
+        }
+
+        /// <summary>
+        /// Gets a string containing a DAQmx scale expression in C++.
+        /// </summary>
+        override public string CppExpression
+        {
+            get { return CreateExpression(); }
+        }
+
+        /// <summary>
+        /// Gets a string containing a DAQmx scale expression in C#.
+        /// </summary>
+        override public string CSharpExpression
+        {
+            get { return CreateExpression(); }
+        }
+
+        /// <summary>
+        /// Gets the provider description.
+        /// </summary>
+        override public string Description
+        {
+            get { return Strings.ScaleProvider.Description; }
+        }
+
+        /// <summary>
+        /// Gets the help keyword.
+        /// </summary>
+        override public string HelpKeyword
+        {
+            get { return _HelpKeyword; }
+        }
+
+        /// <summary>
+        /// Gets the provider name.
+        /// </summary>
+        override public string Name
+        {
+            get { return Strings.ScaleProvider.Name; }
+        }
+
+        /// <summary>
+        /// Gets a collection containing the scale options.
+        /// </summary>
+        override public ICollection Values
+        {
+            // Returns a fresh query each time. Because ValuesExclusive is true, the choice is
+            // limited to these scales.
+            get { return Scales; }
+        }
+
+        /// <summary>
+        /// Gets a value indicating that the provider contains an exclusive value collection.
+        /// </summary>
+        override public bool ValuesExclusive
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// Gets or sets the current scale value.
+        /// </summary>
+        override public object Value
+        {
+            get { return _currentScale; }
+            set
+            {
+                // A null assignment is ignored and keeps the previous scale.
+                if (value != null)
+                {
+                    _currentScale = value.ToString();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets a string containing a DAQmx scale expression in VB.
+        /// </summary>
+        override public string VbExpression
+        {
+            get { return CreateExpression(); }
+        }
+
+		/// <summary>
+		/// Gets the assemblies which are supported.
+		/// </summary>
+		/// <returns>Returns an instance of AssemblyName containing the 
+		/// information about the assembly supported by the provider.</returns>
+		override public AssemblyName[] GetSupportedAssemblies()
+		{
+			return new AssemblyName[] { new AssemblyName {
+				Name = Config.Assembly } };
+		}
+
+        #endregion
+
+        #region Private Members
+
+        /// <summary>
+        /// Creates the expression to be used.
+        /// </summary>
+        private string CreateExpression()
+        {
+            // The C#, VB and C++ expressions all come from here and are always identical.
+            return string.Format(Config.ExpFormat, _currentScale);
+        }
+
+        #endregion
+    }
+}
