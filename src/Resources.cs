@@ -62,6 +62,8 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
 
 			Bitmap bitmap = o as Bitmap;
 			IntPtr hBitmap = bitmap.GetHbitmap();
+			// The handle is a copy, so the bitmap loaded for it is released at once.
+			bitmap.Dispose();
 
 			// A zero handle means the bitmap could not be converted. The exception picks up the
 			// last Win32 error.
