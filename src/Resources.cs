@@ -62,8 +62,6 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
 
 			Bitmap bitmap = o as Bitmap;
 			IntPtr hBitmap = bitmap.GetHbitmap();
-			// The handle is a copy, so the bitmap loaded for it is released at once.
-			bitmap.Dispose();
 
 			// A zero handle means the bitmap could not be converted. The exception picks up the
 			// last Win32 error.
@@ -71,6 +69,9 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
 			{
 				throw new Win32Exception();
 			}
+
+			// The handle is a copy, so the bitmap loaded for it is released now.
+			bitmap.Dispose();
 
 			Win32Dll.PICTDESC pictDesc = new Win32Dll.PICTDESC();
 			pictDesc.cbSizeofStruct = 20;
