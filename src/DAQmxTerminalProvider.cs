@@ -30,7 +30,7 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
             private string _name;
             private string _description;
             private TerminalFilters _filter;
-            private string _channel = string.Empty;
+            private string _terminal = string.Empty;
 
             #endregion
 
@@ -40,7 +40,7 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
             /// Constructs a new TerminalProvider instance.
             /// </summary>
             /// <param name="name">The name of the MStudio provider.</param>
-            /// <param name="description">The type of channel descriptor.</param>
+            /// <param name="description">The type of terminal descriptor.</param>
             /// <param name="filter">The terminal filter.</param>
             public TerminalProvider(string name, string description,
                 TerminalFilters filter)
@@ -57,7 +57,7 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
                 // terminals the value stays empty.
                 if (Values.Count > 0)
                 {
-                    _channel = ((string[])Values)[0];
+                    _terminal = ((string[])Values)[0];
                 }
 
                 // Init is called only after the name, filter and default terminal are set.
@@ -121,23 +121,23 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
             }
 
             /// <summary>
-            /// Gets or sets the current channel value.
+            /// Gets or sets the current terminal value.
             /// </summary>
             override public object Value
             {
-                get { return _channel; }
+                get { return _terminal; }
                 set
                 {
                     // A null assignment is ignored and keeps the previous terminal.
                     if (value != null)
                     {
-                        _channel = value.ToString();
+                        _terminal = value.ToString();
                     }
                 }
             }
 
             /// <summary>
-            /// Gets a collection containing the channel choices.
+            /// Gets a collection containing the terminal choices.
             /// </summary>
             override public ICollection Values
             {
@@ -176,7 +176,7 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
             private string CreateExpression()
             {
                 // Every language gets the same quoted terminal name.
-                return string.Format(Config.ExpFormat, this._channel);
+                return string.Format(Config.ExpFormat, this._terminal);
             }
 
             #endregion
