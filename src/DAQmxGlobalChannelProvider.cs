@@ -11,7 +11,7 @@ using NationalInstruments.DAQmxUtil;
 namespace NationalInstruments.ParameterAssistant.DAQmxProviders
 {
     /// <summary>
-    /// Represents an MStudio provider which creates global specified global 
+    /// Represents an MStudio provider which creates specified global
     /// virtual channel strings.
     /// </summary>
     public class DAQmxGlobalChannelProvider : NationalInstruments.VSDesigner.ExpandableProvider
@@ -19,7 +19,7 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
         #region GlobalChannelProvider Class
 
         /// <summary>
-        /// Represents an MStudio provider which creates a specififc type of 
+        /// Represents an MStudio provider which creates a specific type of 
         /// global virtual channel string.
         /// </summary>
         private class GlobalChannelProvider : NationalInstruments.VSDesigner.ItemListProvider
@@ -201,7 +201,7 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
         #region Constructors
 
         /// <summary>
-        /// Constructs a new GlobalChannelProvider instance.
+        /// Constructs a new DAQmxGlobalChannelProvider instance.
         /// </summary>
         public DAQmxGlobalChannelProvider()
         {

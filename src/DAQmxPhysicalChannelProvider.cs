@@ -19,7 +19,7 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
         #region PhysicalChannelProvider Class
 
         /// <summary>
-        /// Represents an MStudio provider which creates a specififc type of 
+        /// Represents an MStudio provider which creates a specific type of 
         /// physical channel string.
         /// </summary>
         private class PhysicalChannelProvider : ItemListProvider
@@ -205,7 +205,7 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
         #region Constructors
 
         /// <summary>
-        /// Constructs a new PhysicalChannelProvider instance.
+        /// Constructs a new DAQmxPhysicalChannelProvider instance.
         /// </summary>
         public DAQmxPhysicalChannelProvider()
         {

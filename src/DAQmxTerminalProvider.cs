@@ -18,7 +18,7 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
         #region TerminalProvider Class
 
         /// <summary>
-        /// Represents an MStudio provider which creates a specififc type of 
+        /// Represents an MStudio provider which creates a specific type of 
         /// terminal string.
         /// </summary>
         private class TerminalProvider : NationalInstruments.VSDesigner.ItemListProvider
@@ -196,7 +196,7 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
         #region Constructors
 
         /// <summary>
-        /// Constructs a new TerminalProvider instance.
+        /// Constructs a new DAQmxTerminalProvider instance.
         /// </summary>
         public DAQmxTerminalProvider()
         {
