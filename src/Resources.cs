@@ -29,7 +29,7 @@ namespace NationalInstruments.ParameterAssistant.DAQmxProviders
 				// this class's namespace and name.
 				_rm = new System.Resources.ResourceManager(
 					typeof(Resources).ToString(),
-					new Resources().GetType().Assembly);
+					typeof(Resources).Assembly);
 			}
 		}
 
